@@ -1,0 +1,198 @@
+/* System Library + Frameworks */
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace dorranex
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// These lists are filled by ObjStreamReader and read by ObjStreamWriter. They are only
+        /// appended to, never cleared.
+        /// </summary>
+        public static List<string> header = new List<string>();
+        public static List<string> l1 = new List<string>();
+        public static List<string> l2 = new List<string>();
+        public static List<string> l3 = new List<string>();
+        public static List<string> i1 = new List<string>();
+        public static List<string> i2 = new List<string>();
+        public static List<string> i3 = new List<string>();
+        public static string b = "";
+
+        /// <summary>
+        /// patch is where sppk.ps, sppk.bat and sppk.pdf live, patch0 holds the header, patch1 the
+        /// page data files and patch2 the label fragments. Windows file APIs accept the forward
+        /// slashes.
+        /// </summary>
+        private string patch = "C:/xampp/htdocs/dorranex/PostScript/";
+        private string patch0 = "C:/xampp/htdocs/dorranex/PostScript/_01FormulirAplikasiKredit/";
+        private string patch1 = "C:/xampp/htdocs/dorranex/PostScript/tmp_jdoe/";
+        private string patch2 = "C:/xampp/htdocs/dorranex/PostScript/_sppk/";
+        public Form1()
+        {   
+            InitializeComponent();
+        }
+        public void ObjStreamReader()
+        {
+            // A single try covers all six reads. If one file fails, the later files are skipped:
+            // earlier lists stay filled and later ones stay empty or partial. Form1_Load still
+            // runs the writer and the batch after the message boxes.
+            try
+            {
+                using (System.IO.StreamReader sReader = new System.IO.StreamReader(patch0 + @"header.ps"))
+                {
+                    String line = "";
+                    while ((line = sReader.ReadLine()) != null)
+                    {
+                        header.Add(line);
+                    }
+                }
+                using (System.IO.StreamReader sReader = new System.IO.StreamReader(patch2 + @"label.01.ps"))
+                {
+                    String line = "";
+                    while ((line = sReader.ReadLine()) != null)
+                    {
+                        l1.Add(line);
+                    }
+                }
+                using (System.IO.StreamReader sReader = new System.IO.StreamReader(patch1 + @"sppk.01.jdoe"))
+                {
+                    String line = "";
+                    while ((line = sReader.ReadLine()) != null)
+                    {
+                        i1.Add(line);
+                    }
+                }
+
+
+                using (System.IO.StreamReader sReader2 = new System.IO.StreamReader(patch2 + @"label.02.ps"))
+                {
+                    String line2 = "";
+                    while ((line2 = sReader2.ReadLine()) != null)
+                    {
+                        l2.Add(line2);
+                    }
+                }
+                using (System.IO.StreamReader sReader2 = new System.IO.StreamReader(patch1 + @"sppk.02.jdoe"))
+                {
+                    String line2 = "";
+                    while ((line2 = sReader2.ReadLine()) != null)
+                    {
+                        i2.Add(line2);
+                    }
+                }
+
+
+                using (System.IO.StreamReader sReader3 = new System.IO.StreamReader(patch2 + @"label.03.ps"))
+                {
+                    String line3 = "";
+                    while ((line3 = sReader3.ReadLine()) != null)
+                    {
+                        l3.Add(line3);
+                    }
+                }
+                using (System.IO.StreamReader sReader3 = new System.IO.StreamReader(patch1 + @"sppk.03.jdoe"))
+                {
+                    String line3 = "";
+                    while ((line3 = sReader3.ReadLine()) != null)
+                    {
+                        i3.Add(line3);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("The file could not be read:");
+                MessageBox.Show(ex.Message);
+            }
+        }
+        public void ObjStreamWriter()
+        {
+            try
+            {
+                // StreamWriter with a bare path replaces any existing sppk.ps rather than
+                // appending.
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(patch + @"sppk.ps"))
+                {
+                    // The letter is three pages, in order 1, 2, 3. Each page is written as the
+                    // full header, then its page data lines (i), then its label fragment (l), so
+                    // the header repeats before every page.
+                    for (int x = 0; x < header.Count; x++)
+                    {
+                        sw.WriteLine(header.ElementAt(x).ToString());
+                    }
+                    for (int x = 0; x < i1.Count; x++)
+                    {
+                        sw.WriteLine(i1.ElementAt(x).ToString());
+                    }
+                    for (int x = 0; x < l1.Count; x++)
+                    {
+                        sw.WriteLine(l1.ElementAt(x).ToString());
+                    }
+
+                    for (int x = 0; x < header.Count; x++)
+                    {
+                        sw.WriteLine(header.ElementAt(x));
+                    }
+                    for (int x = 0; x < i2.Count; x++)
+                    {
+                        sw.WriteLine(i2.ElementAt(x));
+                    }
+                    for (int x = 0; x < l2.Count; x++)
+                    {
+                        sw.WriteLine(l2.ElementAt(x));
+                    }
+
+
+                    for (int x = 0; x < header.Count; x++)
+                    {
+                        sw.WriteLine(header.ElementAt(x));
+                    }
+                    for (int x = 0; x < i3.Count; x++)
+                    {
+                        sw.WriteLine(i3.ElementAt(x));
+                    }
+                    for (int x = 0; x < l3.Count; x++)
+                    {
+                        sw.WriteLine(l3.ElementAt(x));
+                    }
+                }
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(patch + @"sppk.bat"))
+                {
+                    // -dBATCH and -dNOPAUSE let Ghostscript run unattended and exit when done. -I
+                    // adds the gs folder to its search path. The input is the sppk.ps written
+                    // above, and the output is sppk.pdf in the same folder.
+                    String linee = "c:\\xampp\\htdocs\\dorranex\\PostScript\\gs\\gswin32c.exe -Ic:/xampp/htdocs/dorranex/Postscript/gs/ -dBATCH -q -dNOPAUSE -sDEVICE=pdfwrite -sOwnerPassword=OWNER_PASSWORD_PLACEHOLDER   -sOutputFile=C:/xampp/htdocs/dorranex/PostScript/sppk.pdf C:/xampp/htdocs/dorranex/PostScript/sppk.ps"; sw.WriteLine(linee);
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("The file could not be read:");
+                MessageBox.Show(ex.Message);
+            }
+        }
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            // The order matters: the reader fills the lists, the writer builds sppk.ps and
+            // sppk.bat from them, and only then is the batch run.
+            ObjStreamReader();
+            ObjStreamWriter();
+            Process proc = new Process();
+            // RedirectStandardOutput requires UseShellExecute to be false, so the batch is started
+            // directly rather than through the shell.
+            proc.StartInfo.UseShellExecute = false;
+            proc.StartInfo.FileName = "c:\\xampp\\htdocs\\dorranex\\PostScript\\sppk.bat";
+            proc.StartInfo.Arguments = "";
+            proc.StartInfo.RedirectStandardOutput = true;
+            proc.Start();
+            // Waiting here means Ghostscript has exited before the form is disposed and the
+            // program closes.
+            proc.WaitForExit();
+            Dispose();
+        }
+    }
+}
