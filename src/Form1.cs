@@ -36,11 +36,11 @@ namespace dorranex
         {   
             InitializeComponent();
         }
-        public void ObjStreamReader()
+        public bool ObjStreamReader()
         {
-            // A single try covers all six reads. If one file fails, the later files are skipped:
-            // earlier lists stay filled and later ones stay empty or partial. Form1_Load still
-            // runs the writer and the batch after the message boxes.
+            // A single try covers all six reads. If one file fails, the later files are skipped
+            // and false is returned, so Form1_Load closes after the message boxes without
+            // writing the letter or running the batch.
             try
             {
                 using (System.IO.StreamReader sReader = new System.IO.StreamReader(patch0 + @"header.ps"))
@@ -103,11 +103,13 @@ namespace dorranex
                         i3.Add(line3);
                     }
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("The file could not be read:");
                 MessageBox.Show(ex.Message);
+                return false;
             }
         }
         public void ObjStreamWriter()
@@ -179,7 +181,11 @@ namespace dorranex
         {
             // The order matters: the reader fills the lists, the writer builds sppk.ps and
             // sppk.bat from them, and only then is the batch run.
-            ObjStreamReader();
+            if (!ObjStreamReader())
+            {
+                Dispose();
+                return;
+            }
             ObjStreamWriter();
             Process proc = new Process();
             // RedirectStandardOutput requires UseShellExecute to be false, so the batch is started
@@ -192,6 +198,7 @@ namespace dorranex
             // Waiting here means Ghostscript has exited before the form is disposed and the
             // program closes.
             proc.WaitForExit();
+            proc.Dispose();
             Dispose();
         }
     }
