@@ -24,14 +24,14 @@ namespace dorranex
         public static string b = "";
 
         /// <summary>
-        /// patch is where sppk.ps, sppk.bat and sppk.pdf live, patch0 holds the header, patch1 the
-        /// page data files and patch2 the label fragments. Windows file APIs accept the forward
-        /// slashes.
+        /// outputPath is where sppk.ps, sppk.bat and sppk.pdf live, headerPath holds the header,
+        /// pageDataPath the page data files and labelPath the label fragments. Windows file APIs
+        /// accept the forward slashes.
         /// </summary>
-        private string patch = "C:/xampp/htdocs/dorranex/PostScript/";
-        private string patch0 = "C:/xampp/htdocs/dorranex/PostScript/_01FormulirAplikasiKredit/";
-        private string patch1 = "C:/xampp/htdocs/dorranex/PostScript/tmp_jdoe/";
-        private string patch2 = "C:/xampp/htdocs/dorranex/PostScript/_sppk/";
+        private string outputPath = "C:/xampp/htdocs/dorranex/PostScript/";
+        private string headerPath = "C:/xampp/htdocs/dorranex/PostScript/_01FormulirAplikasiKredit/";
+        private string pageDataPath = "C:/xampp/htdocs/dorranex/PostScript/tmp_jdoe/";
+        private string labelPath = "C:/xampp/htdocs/dorranex/PostScript/_sppk/";
         public Form1()
         {   
             InitializeComponent();
@@ -43,7 +43,7 @@ namespace dorranex
             // writing the letter or running the batch.
             try
             {
-                using (System.IO.StreamReader sReader = new System.IO.StreamReader(patch0 + @"header.ps"))
+                using (System.IO.StreamReader sReader = new System.IO.StreamReader(headerPath + @"header.ps"))
                 {
                     String line = "";
                     while ((line = sReader.ReadLine()) != null)
@@ -51,7 +51,7 @@ namespace dorranex
                         header.Add(line);
                     }
                 }
-                using (System.IO.StreamReader sReader = new System.IO.StreamReader(patch2 + @"label.01.ps"))
+                using (System.IO.StreamReader sReader = new System.IO.StreamReader(labelPath + @"label.01.ps"))
                 {
                     String line = "";
                     while ((line = sReader.ReadLine()) != null)
@@ -59,7 +59,7 @@ namespace dorranex
                         l1.Add(line);
                     }
                 }
-                using (System.IO.StreamReader sReader = new System.IO.StreamReader(patch1 + @"sppk.01.jdoe"))
+                using (System.IO.StreamReader sReader = new System.IO.StreamReader(pageDataPath + @"sppk.01.jdoe"))
                 {
                     String line = "";
                     while ((line = sReader.ReadLine()) != null)
@@ -69,7 +69,7 @@ namespace dorranex
                 }
 
 
-                using (System.IO.StreamReader sReader2 = new System.IO.StreamReader(patch2 + @"label.02.ps"))
+                using (System.IO.StreamReader sReader2 = new System.IO.StreamReader(labelPath + @"label.02.ps"))
                 {
                     String line2 = "";
                     while ((line2 = sReader2.ReadLine()) != null)
@@ -77,7 +77,7 @@ namespace dorranex
                         l2.Add(line2);
                     }
                 }
-                using (System.IO.StreamReader sReader2 = new System.IO.StreamReader(patch1 + @"sppk.02.jdoe"))
+                using (System.IO.StreamReader sReader2 = new System.IO.StreamReader(pageDataPath + @"sppk.02.jdoe"))
                 {
                     String line2 = "";
                     while ((line2 = sReader2.ReadLine()) != null)
@@ -87,7 +87,7 @@ namespace dorranex
                 }
 
 
-                using (System.IO.StreamReader sReader3 = new System.IO.StreamReader(patch2 + @"label.03.ps"))
+                using (System.IO.StreamReader sReader3 = new System.IO.StreamReader(labelPath + @"label.03.ps"))
                 {
                     String line3 = "";
                     while ((line3 = sReader3.ReadLine()) != null)
@@ -95,7 +95,7 @@ namespace dorranex
                         l3.Add(line3);
                     }
                 }
-                using (System.IO.StreamReader sReader3 = new System.IO.StreamReader(patch1 + @"sppk.03.jdoe"))
+                using (System.IO.StreamReader sReader3 = new System.IO.StreamReader(pageDataPath + @"sppk.03.jdoe"))
                 {
                     String line3 = "";
                     while ((line3 = sReader3.ReadLine()) != null)
@@ -118,7 +118,7 @@ namespace dorranex
             {
                 // StreamWriter with a bare path replaces any existing sppk.ps rather than
                 // appending.
-                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(patch + @"sppk.ps"))
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(outputPath + @"sppk.ps"))
                 {
                     // The letter is three pages, in order 1, 2, 3. Each page is written as the
                     // full header, then its page data lines (i), then its label fragment (l), so
@@ -163,7 +163,7 @@ namespace dorranex
                         sw.WriteLine(l3.ElementAt(x));
                     }
                 }
-                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(patch + @"sppk.bat"))
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(outputPath + @"sppk.bat"))
                 {
                     // -dBATCH and -dNOPAUSE let Ghostscript run unattended and exit when done. -I
                     // adds the gs folder to its search path. The input is the sppk.ps written
