@@ -15,12 +15,12 @@ namespace dorranex
         /// appended to, never cleared.
         /// </summary>
         public static List<string> header = new List<string>();
-        public static List<string> l1 = new List<string>();
-        public static List<string> l2 = new List<string>();
-        public static List<string> l3 = new List<string>();
-        public static List<string> i1 = new List<string>();
-        public static List<string> i2 = new List<string>();
-        public static List<string> i3 = new List<string>();
+        public static List<string> label1 = new List<string>();
+        public static List<string> label2 = new List<string>();
+        public static List<string> label3 = new List<string>();
+        public static List<string> pageData1 = new List<string>();
+        public static List<string> pageData2 = new List<string>();
+        public static List<string> pageData3 = new List<string>();
         public static string b = "";
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace dorranex
                     String line = "";
                     while ((line = sReader.ReadLine()) != null)
                     {
-                        l1.Add(line);
+                        label1.Add(line);
                     }
                 }
                 using (System.IO.StreamReader sReader = new System.IO.StreamReader(pageDataPath + @"sppk.01.jdoe"))
@@ -64,7 +64,7 @@ namespace dorranex
                     String line = "";
                     while ((line = sReader.ReadLine()) != null)
                     {
-                        i1.Add(line);
+                        pageData1.Add(line);
                     }
                 }
 
@@ -74,7 +74,7 @@ namespace dorranex
                     String line2 = "";
                     while ((line2 = sReader2.ReadLine()) != null)
                     {
-                        l2.Add(line2);
+                        label2.Add(line2);
                     }
                 }
                 using (System.IO.StreamReader sReader2 = new System.IO.StreamReader(pageDataPath + @"sppk.02.jdoe"))
@@ -82,7 +82,7 @@ namespace dorranex
                     String line2 = "";
                     while ((line2 = sReader2.ReadLine()) != null)
                     {
-                        i2.Add(line2);
+                        pageData2.Add(line2);
                     }
                 }
 
@@ -92,7 +92,7 @@ namespace dorranex
                     String line3 = "";
                     while ((line3 = sReader3.ReadLine()) != null)
                     {
-                        l3.Add(line3);
+                        label3.Add(line3);
                     }
                 }
                 using (System.IO.StreamReader sReader3 = new System.IO.StreamReader(pageDataPath + @"sppk.03.jdoe"))
@@ -100,7 +100,7 @@ namespace dorranex
                     String line3 = "";
                     while ((line3 = sReader3.ReadLine()) != null)
                     {
-                        i3.Add(line3);
+                        pageData3.Add(line3);
                     }
                 }
                 return true;
@@ -121,32 +121,32 @@ namespace dorranex
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(outputPath + @"sppk.ps"))
                 {
                     // The letter is three pages, in order 1, 2, 3. Each page is written as the
-                    // full header, then its page data lines (i), then its label fragment (l), so
+                    // full header, then its page data lines, then its label fragment, so
                     // the header repeats before every page.
                     for (int x = 0; x < header.Count; x++)
                     {
                         sw.WriteLine(header.ElementAt(x).ToString());
                     }
-                    for (int x = 0; x < i1.Count; x++)
+                    for (int x = 0; x < pageData1.Count; x++)
                     {
-                        sw.WriteLine(i1.ElementAt(x).ToString());
+                        sw.WriteLine(pageData1.ElementAt(x).ToString());
                     }
-                    for (int x = 0; x < l1.Count; x++)
+                    for (int x = 0; x < label1.Count; x++)
                     {
-                        sw.WriteLine(l1.ElementAt(x).ToString());
+                        sw.WriteLine(label1.ElementAt(x).ToString());
                     }
 
                     for (int x = 0; x < header.Count; x++)
                     {
                         sw.WriteLine(header.ElementAt(x));
                     }
-                    for (int x = 0; x < i2.Count; x++)
+                    for (int x = 0; x < pageData2.Count; x++)
                     {
-                        sw.WriteLine(i2.ElementAt(x));
+                        sw.WriteLine(pageData2.ElementAt(x));
                     }
-                    for (int x = 0; x < l2.Count; x++)
+                    for (int x = 0; x < label2.Count; x++)
                     {
-                        sw.WriteLine(l2.ElementAt(x));
+                        sw.WriteLine(label2.ElementAt(x));
                     }
 
 
@@ -154,13 +154,13 @@ namespace dorranex
                     {
                         sw.WriteLine(header.ElementAt(x));
                     }
-                    for (int x = 0; x < i3.Count; x++)
+                    for (int x = 0; x < pageData3.Count; x++)
                     {
-                        sw.WriteLine(i3.ElementAt(x));
+                        sw.WriteLine(pageData3.ElementAt(x));
                     }
-                    for (int x = 0; x < l3.Count; x++)
+                    for (int x = 0; x < label3.Count; x++)
                     {
-                        sw.WriteLine(l3.ElementAt(x));
+                        sw.WriteLine(label3.ElementAt(x));
                     }
                 }
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(outputPath + @"sppk.bat"))
