@@ -125,15 +125,15 @@ namespace dorranex
                     // the header repeats before every page.
                     for (int x = 0; x < header.Count; x++)
                     {
-                        sw.WriteLine(header.ElementAt(x).ToString());
+                        sw.WriteLine(header.ElementAt(x));
                     }
                     for (int x = 0; x < pageData1.Count; x++)
                     {
-                        sw.WriteLine(pageData1.ElementAt(x).ToString());
+                        sw.WriteLine(pageData1.ElementAt(x));
                     }
                     for (int x = 0; x < label1.Count; x++)
                     {
-                        sw.WriteLine(label1.ElementAt(x).ToString());
+                        sw.WriteLine(label1.ElementAt(x));
                     }
 
                     for (int x = 0; x < header.Count; x++)
@@ -168,7 +168,7 @@ namespace dorranex
                     // -dBATCH and -dNOPAUSE let Ghostscript run unattended and exit when done. -I
                     // adds the gs folder to its search path. The input is the sppk.ps written
                     // above, and the output is sppk.pdf in the same folder.
-                    String linee = "c:\\xampp\\htdocs\\dorranex\\PostScript\\gs\\gswin32c.exe -Ic:/xampp/htdocs/dorranex/Postscript/gs/ -dBATCH -q -dNOPAUSE -sDEVICE=pdfwrite -sOwnerPassword=OWNER_PASSWORD_PLACEHOLDER   -sOutputFile=C:/xampp/htdocs/dorranex/PostScript/sppk.pdf C:/xampp/htdocs/dorranex/PostScript/sppk.ps"; sw.WriteLine(linee);
+                    sw.WriteLine("c:\\xampp\\htdocs\\dorranex\\PostScript\\gs\\gswin32c.exe -Ic:/xampp/htdocs/dorranex/Postscript/gs/ -dBATCH -q -dNOPAUSE -sDEVICE=pdfwrite -sOwnerPassword=OWNER_PASSWORD_PLACEHOLDER   -sOutputFile=C:/xampp/htdocs/dorranex/PostScript/sppk.pdf C:/xampp/htdocs/dorranex/PostScript/sppk.ps");
                 }
             }
             catch (Exception ex)
